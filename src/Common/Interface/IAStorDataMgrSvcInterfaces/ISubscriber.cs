@@ -7,7 +7,6 @@ namespace IAStorDataMgrSvcInterfaces
     using global::System.ServiceModel;
     using global::System.Threading;
     using IAStorCommon;
-    using IAStorUtil;
 
     /// <summary>
     /// PublisherCallback Method is called by the publisher(classroom).

@@ -6,7 +6,6 @@ namespace IAStorDataMgrSvcInterfaces
     using global::System.Diagnostics;
     using global::System.Threading;
     using IAStorCommon;
-    using IAStorUtil;
 
     public class PublisherClient : ISubscriber
     {

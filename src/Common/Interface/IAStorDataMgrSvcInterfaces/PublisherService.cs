@@ -7,7 +7,6 @@ namespace IAStorDataMgrSvcInterfaces
     using global::System.ServiceModel;
     using global::System.Threading;
     using IAStorCommon;
-    using IAStorUtil;
 
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
     public class PublisherService : IPublisher

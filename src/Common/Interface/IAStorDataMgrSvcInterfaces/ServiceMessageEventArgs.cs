@@ -6,7 +6,6 @@ namespace IAStorDataMgrSvcInterfaces
     using global::System.Diagnostics;
     using global::System.Runtime.Serialization;
     using IAStorCommon;
-    using IAStorUtil;
 
     [DataContract]
     public class ServiceMessageEventArgs : EventArgs
