@@ -38,9 +38,8 @@ namespace IAStorDataMgrSvcInterfaces.Tests
 
         private static IPublisher Join(PublisherClient client)
         {
-            var factory = new DuplexChannelFactory<IPublisher>(new InstanceContext(client),
-                                                               new NetTcpBinding(SecurityMode.None),
-                                                               PublisherHostFixture.Address);
+            DuplexChannelFactory<IPublisher> factory = new DuplexChannelFactory<IPublisher>(
+                new InstanceContext(client), new NetTcpBinding(SecurityMode.None), PublisherHostFixture.Address);
             return factory.CreateChannel();
         }
 
@@ -51,20 +50,20 @@ namespace IAStorDataMgrSvcInterfaces.Tests
         [Fact]
         public void PublishedEventsReachEverySubscriberInOrder()
         {
-            var received = new List<List<ServiceMessageEventArgs>>();
-            var done = new CountdownEvent(4);
+            List<List<ServiceMessageEventArgs>> received = new List<List<ServiceMessageEventArgs>>();
+            CountdownEvent done = new CountdownEvent(4);
             for (int i = 0; i < 2; i++)
             {
-                var events = new List<ServiceMessageEventArgs>();
-                var client = new PublisherClient();
+                List<ServiceMessageEventArgs> events = new List<ServiceMessageEventArgs>();
+                PublisherClient client = new PublisherClient();
                 client.MessageEventHandler += (sender, e) => { events.Add(e); done.Signal(); };
                 Assert.True(Join(client).Subscribe());
                 received.Add(events);
             }
 
-            var disk = new ServiceDiskEvent { Port = "2", Slot = 5 };
-            var arguments = new ServiceSystemEvent { EventArguments = new object[] { "sda", "1" } };
-            var volume = new ServiceVolumeEvent { VolumeName = "Data" };
+            ServiceDiskEvent disk = new ServiceDiskEvent { Port = "2", Slot = 5 };
+            ServiceSystemEvent arguments = new ServiceSystemEvent { EventArguments = new object[] { "sda", "1" } };
+            ServiceVolumeEvent volume = new ServiceVolumeEvent { VolumeName = "Data" };
             PublisherService.PublishMessage(StorageEventType.DiskAdded, EventSeverity.Information,
                                             new ServiceSystemEvent(), disk, new ServiceVolumeEvent());
             PublisherService.PublishMessage(StorageEventType.DiskRemoved, EventSeverity.Warning,
