@@ -30,7 +30,7 @@ namespace IAStorDataMgrSvcInterfaces.Tests
 
     /// <summary>
     /// Joins PublisherClient windows to a hosted PublisherService over duplex sessions.
-    /// Subscribed channels are left open until the run ends (see README on Mono).
+    /// Subscribed channels are left open until the run ends (see README on Mono), but for one that goes away.
     /// </summary>
     public class PublisherServiceTests : IClassFixture<PublisherHostFixture>
     {
@@ -52,6 +52,12 @@ namespace IAStorDataMgrSvcInterfaces.Tests
         {
             List<List<ServiceMessageEventArgs>> received = new List<List<ServiceMessageEventArgs>>();
             CountdownEvent done = new CountdownEvent(4);
+
+            // A window that subscribed and then went away must not keep the others from their events.
+            IPublisher gone = Join(new PublisherClient());
+            Assert.True(gone.Subscribe());
+            ((ICommunicationObject)gone).Abort();
+
             for (int i = 0; i < 2; i++)
             {
                 List<ServiceMessageEventArgs> events = new List<ServiceMessageEventArgs>();

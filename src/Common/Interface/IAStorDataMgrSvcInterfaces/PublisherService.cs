@@ -36,20 +36,28 @@ namespace IAStorDataMgrSvcInterfaces
                                                      ServiceDiskEvent diskEvent,
                                                      ServiceVolumeEvent volumeEvent)
         {
-            try
+            foreach (ISubscriber subscriber in subscribers.ToArray())
             {
-                foreach (ISubscriber subscriber in subscribers)
+                try
                 {
                     subscriber.PublisherCallback( eventType, eventSeverity, systemEvent, diskEvent, volumeEvent );
                 }
-            }
-            catch (CommunicationException)
-            {
-                // Nobody subscribed.
-            }
-            catch (InvalidOperationException)
-            {
-                // Nobody subscribed.
+                catch (CommunicationException)
+                {
+                    // The subscriber has gone: drop it and go on to the others.
+                    lock (subscribers)
+                    {
+                        subscribers.Remove(subscriber);
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                    // The subscriber's channel is closed: drop it and go on to the others.
+                    lock (subscribers)
+                    {
+                        subscribers.Remove(subscriber);
+                    }
+                }
             }
         }
 
