@@ -36,9 +36,7 @@ namespace IAStorDataMgrSvcInterfaces
             // Set default event argument to not be null.
             if (systemEvent.EventArguments == null)
             {
-                List<object> eventArgs = new List<object>();
-                eventArgs.Add("Unknown");
-                SystemEvent.EventArguments = eventArgs.ToArray();
+                SystemEvent.EventArguments = new object[] { "Unknown" };
             }
         }
     }
